@@ -48,9 +48,9 @@ public class wallScript : MonoBehaviour
     {
         // Figure1 and Figure2 always differ, so FM.Figures needs at least two entries, or
         // Figure2Check never ends.
-        Figure1 = Random.Range(0, FM.Figures.Length);
+        this.Figure1 = Random.Range(0, FM.Figures.Length);
         Figure2Check();
-        GameObject Figure = Instantiate(FM.Figures[Figure1], FigureSpawn1.position, Quaternion.identity);
+        GameObject Figure = Instantiate(FM.Figures[this.Figure1], FigureSpawn1.position, Quaternion.identity);
         GameObject Figure1 = Instantiate(FM.Figures[Figure2], FigureSpawn2.position, Quaternion.identity);
         Quaternion q = new Quaternion();
         q.eulerAngles = new Vector3(0, 90, 0);
