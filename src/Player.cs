@@ -10,7 +10,7 @@ using System;
 public class Player : MonoBehaviour
 {
     [Header("Booster")]
-    int BonusCounter = 1;
+    int BonusCounter = 0;
 
     [SerializeField] private int scoreX = 1;
     public int ScoreX { get { return scoreX; } set { scoreX = value; } }
