@@ -22,7 +22,7 @@ public static class GameScene
     static readonly string[] WorldNames = { "Forest", "Desert", "Snow", "Night" };
     static readonly string[] FigureNames = { "Cube", "Sphere", "Pyramid" };
     static readonly string[] TextureNames = { "Plain", "Stone", "Gold" };
-    static readonly int[] WorldCosts = { 0, 10, 15, 20 };
+    static readonly int[] WorldCosts = { 0, 5, 8, 10 };
 
     static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0, float z = 0)
     {

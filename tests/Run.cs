@@ -12,10 +12,16 @@ public sealed class Run
     public readonly string DataPath;
     public string Screen;
 
-    public Run(string dataPath = null)
+    /// <summary>Starts the program; a given save is written to save.save first.</summary>
+    public Run(string dataPath = null, string save = null)
     {
         DataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
+        if (save != null)
+        {
+            Directory.CreateDirectory(DataPath);
+            File.WriteAllText(Path.Combine(DataPath, "save.save"), save);
+        }
         GameManager.WinCount = 0;
         Screen = Host.Boot();
     }
@@ -40,6 +46,14 @@ public sealed class Run
             Do("wait 1.6");
         }
         return picked;
+    }
+
+    /// <summary>A save with this money and these world types bought, the last one selected.</summary>
+    public static string Save(int money, bool[] worlds, bool[] textures = null, int skin = 0, int successes = 0)
+    {
+        string bools(bool[] b) => "[" + string.Join(",", Array.ConvertAll(b, x => x ? "true" : "false")) + "]";
+        return $"{{\"money\":{money},\"WorldTypesBuy\":{bools(worlds)},\"NowSkin\":{skin},\"FigureTexture\":{bools(textures ?? new bool[3])},"
+            + $"\"NowTexture\":0,\"Succeses\":{successes},\"MaxScore\":0}}";
     }
 
     public string Line(string start)
