@@ -93,7 +93,7 @@ namespace UnityEngine
 
     public static class QualitySettings
     {
-        static int level;
+        internal static int level;
 
         public static void SetQualityLevel(int index, bool applyExpensiveChanges)
         {
