@@ -68,7 +68,7 @@ public static class Host
         }
         catch (Exception e)
         {
-            Console.Error.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message);
+            Debug.LogException(e);
         }
         return Screen();
     }
@@ -104,10 +104,10 @@ public static class Host
         List<string> lines = new List<string> { $"time {Time.time:0.00}s, scale {Time.timeScale}, quality {QualitySettings.GetQualityLevel()}" };
         foreach (Transform panel in Children(GameScene.Canvas.transform).Where(Shown))
         {
-            lines.Add(panel.gameObject.name + ": " + string.Join(" | ", Items(panel, 0)));
+            lines.Add(panel.gameObject.name + ": " + string.Join(" | ", Items(panel)));
             foreach (Transform sub in Children(panel).Where(t => Shown(t) && t.childCount > 0))
             {
-                lines.Add("  " + sub.gameObject.name + ": " + string.Join(" | ", Items(sub, 0)));
+                lines.Add("  " + sub.gameObject.name + ": " + string.Join(" | ", Items(sub)));
             }
         }
         wallScript wall = GameScene.Player.WS;
@@ -136,13 +136,13 @@ public static class Host
     static string Bare(Transform t) => t.gameObject.name.Replace("(Clone)", "");
 
     /// <summary>What a panel shows: texts, sliders, dropdowns and lock images, in tree order;
-    /// sub-panels (depth 1 with children) get lines of their own.</summary>
-    static IEnumerable<string> Items(Transform t, int depth)
+    /// the sub-panels of a top panel get lines of their own.</summary>
+    static IEnumerable<string> Items(Transform t)
     {
         List<string> items = new List<string>();
         foreach (Transform child in Children(t).Where(Shown))
         {
-            if (depth == 0 && child.childCount > 0 && child.parent.parent == GameScene.Canvas.transform)
+            if (child.childCount > 0 && t.parent == GameScene.Canvas.transform)
             {
                 continue;
             }
@@ -151,7 +151,7 @@ public static class Host
             if (g.GetComponent<Slider>() != null) items.Add($"{g.name} {g.GetComponent<Slider>().value:0.##}/{g.GetComponent<Slider>().maxValue:0.##}");
             if (g.GetComponent<Dropdown>() != null) items.Add($"{g.name} {g.GetComponent<Dropdown>().value}");
             if (g.GetComponent<Image>() != null && g.GetComponent<Image>().enabled && items.Count > 0) items[items.Count - 1] += " (locked)";
-            items.AddRange(Items(child, depth + 1));
+            items.AddRange(Items(child));
         }
         return items;
     }

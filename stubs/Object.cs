@@ -30,8 +30,6 @@ namespace UnityEngine
         {
             return EngineLoop.Live().Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
         }
-
-        public override string ToString() => name;
     }
 
     public sealed class GameObject : Object

@@ -33,7 +33,6 @@ namespace UnityEngine
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
         public override bool Equals(object other) => other is Vector3 v && this == v;
         public override int GetHashCode() => (x, y, z).GetHashCode();
-        public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
 
         public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
         {
@@ -85,7 +84,7 @@ namespace UnityEngine
             Console.Error.WriteLine("Error: " + message);
         }
 
-        internal static void LogException(Exception e)
+        public static void LogException(Exception e)
         {
             Console.Error.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message);
         }
