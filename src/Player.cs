@@ -99,7 +99,7 @@ public class Player : MonoBehaviour
         {
             NowFigure = WS.Figure1;
         }
-        if (NowFigure == 0)
+        else if (NowFigure == 0)
         {
             NowFigure = WS.Figure2;
         }

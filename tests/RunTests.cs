@@ -21,6 +21,15 @@ public class RunTests
             Assert.NotSame(before, GameScene.Player.WS);
             Assert.Matches(@"^wall: left \w+, right \w+; shown \w+ \(Plain\)$", run.Line("wall"));
         }
+
+        // The figure shown is either wall's, also when the left wall holds the first figure.
+        bool leftFirstShown = false;
+        for (int pick = 0; pick < 100 && !leftFirstShown; pick++)
+        {
+            leftFirstShown = GameScene.Player.WS.Figure1 == 0 && GameScene.Player.NowFigure == 0;
+            run.Pick();
+        }
+        Assert.True(leftFirstShown);
     }
 
     [Fact]
