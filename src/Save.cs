@@ -23,22 +23,25 @@ public class Save : MonoBehaviour
 
     public void LoadSave()
     {
-        // LoadData returns null when no file exists, so every field read below depends on a save
-        // file being present.
+        // LoadData returns null when no file exists yet; then there is nothing to restore.
         SaveData save = SaveSystem.LoadData();
+        if (save == null)
+        {
+            return;
+        }
         //Магазин
         shop.money = save.money;
         shop.MoneyUpdate();
         
-        // Copies by the shop's array length; a saved array shorter than the shop's would run out
-        // of range.
-        for (int i = 0; i != shop.WorldTypesBuy.Length; i++)
+        // Copies no further than the shorter array; a save from before the shop grew leaves the
+        // newer entries as they are.
+        for (int i = 0; i != shop.WorldTypesBuy.Length && i != save.WorldTypesBuy.Length; i++)
         {
             shop.WorldTypesBuy[i] = save.WorldTypesBuy[i];
         }
         shop.NowSelected = save.NowSkin;
 
-        for (int i = 0; i != shop.FigureTextureBuy.Length; i++)
+        for (int i = 0; i != shop.FigureTextureBuy.Length && i != save.FigureTexture.Length; i++)
         {
             shop.FigureTextureBuy[i] = save.FigureTexture[i];
         }

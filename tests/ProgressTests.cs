@@ -16,6 +16,7 @@ public class ProgressTests
         run.Do("wait 0.6");
         Console.SetError(stderr);
         Assert.Contains("save.save", log.ToString());
+        Assert.DoesNotContain("Exception", log.ToString());
         Assert.Contains("music Forest music playing", run.Line("sun"));
 
         run.Do("start");
@@ -40,6 +41,12 @@ public class ProgressTests
         Assert.Equal($"Shop: MONEY:{money - 5} | WORLDS: | SELECT | SELECTED | BUY 8 (locked) | BUY 10 (locked) | FIGURES: | SELECTED | BUY 30 (locked) | BUY 30 (locked)", run.Line("Shop:"));
         Assert.Equal(1, GameScene.Settings.WorldType);
         Assert.Equal(14, UnityEngine.Object.FindObjectOfType<achivments>().Succses);
+
+        // A save from before the shop had its last world type and figure textures.
+        run = new Run(null, Run.Save(12, new[] { true, true, false }, new[] { true }, skin: 1, successes: 3));
+        run.Do("wait 0.3");
+        Assert.Equal("Shop: MONEY:12 | WORLDS: | SELECT | SELECTED | BUY 8 (locked) | BUY 10 (locked) | FIGURES: | SELECTED | BUY 30 (locked) | BUY 30 (locked)", run.Line("Shop:"));
+        Assert.Equal(3, UnityEngine.Object.FindObjectOfType<achivments>().Succses);
     }
 
     [Fact]
