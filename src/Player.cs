@@ -104,15 +104,13 @@ public class Player : MonoBehaviour
             NowFigure = WS.Figure2;
         }
 
-        GameObject tmp = Instantiate(FM.GameFigures[NowFigure], FigureSpawn.position, Quaternion.identity);
-        Figure = tmp;
+        Figure = Instantiate(FM.GameFigures[NowFigure], FigureSpawn.position, Quaternion.identity);
         Figure.GetComponent<MeshRenderer>().material = FigureMat[nowSelectMat];
         // Rotation (-90, 0, 90) lays the figure on the spawn point.
-        int i = 90;
         Quaternion q = new Quaternion();
 
-        q.eulerAngles = new Vector3(-i, 0f, i);
-        tmp.transform.rotation = q;
+        q.eulerAngles = new Vector3(-90, 0f, 90);
+        Figure.transform.rotation = q;
 
         Figure.transform.parent = FigureSpawn;
         ThisFigureAnim = Figure.GetComponent<Animator>();
@@ -200,22 +198,19 @@ public class Player : MonoBehaviour
         WS.GetComponent<MeshRenderer>().enabled = false;
         ach.Succses += 1;
         WS.NonKinematic();
-        ThisPos = new Vector3(Camera.transform.position.x, Camera.transform.position.y, Camera.transform.position.z);
+        ThisPos = Camera.transform.position;
         CameraGO = true;
         SecGo = false;
         // The bonus object is placed on the step spawned when BonusCounter reaches 9 and takes
         // effect on the next correct choice, when the count reaches 10.
-        int MyBonusCount = BonusCounter;
-        int rand = 0;
         if (RandBoost == -1)
         {
-            rand = UnityEngine.Random.Range(0, WS.Boosts.Length);
-            RandBoost = rand;
-            WS.SpawnNewStep(MyBonusCount, rand);
+            RandBoost = UnityEngine.Random.Range(0, WS.Boosts.Length);
+            WS.SpawnNewStep(BonusCounter, RandBoost);
         }
         else
         {
-            WS.SpawnNewStep(MyBonusCount, RandBoost);
+            WS.SpawnNewStep(BonusCounter, RandBoost);
             if (BonusCounter == 10)
             {
                 BonusCounter = 0;
