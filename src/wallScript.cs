@@ -48,18 +48,18 @@ public class wallScript : MonoBehaviour
     {
         // Figure1 and Figure2 always differ, so FM.Figures needs at least two entries, or
         // Figure2Check never ends.
-        this.Figure1 = Random.Range(0, FM.Figures.Length);
+        Figure1 = Random.Range(0, FM.Figures.Length);
         Figure2Check();
-        GameObject Figure = Instantiate(FM.Figures[this.Figure1], FigureSpawn1.position, Quaternion.identity);
-        GameObject Figure1 = Instantiate(FM.Figures[Figure2], FigureSpawn2.position, Quaternion.identity);
+        GameObject Figure1Object = Instantiate(FM.Figures[Figure1], FigureSpawn1.position, Quaternion.identity);
+        GameObject Figure2Object = Instantiate(FM.Figures[Figure2], FigureSpawn2.position, Quaternion.identity);
         Quaternion q = new Quaternion();
         q.eulerAngles = new Vector3(0, 90, 0);
 
-        Figure.transform.rotation = q;
-        Figure1.transform.rotation = q;
+        Figure1Object.transform.rotation = q;
+        Figure2Object.transform.rotation = q;
 
-        Figure.transform.SetParent(FigureSpawn1);
-        Figure1.transform.SetParent(FigureSpawn2);
+        Figure1Object.transform.SetParent(FigureSpawn1);
+        Figure2Object.transform.SetParent(FigureSpawn2);
     }
 
     public void BoostSpawning(int i)
