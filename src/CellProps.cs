@@ -31,35 +31,34 @@ public class CellProps : MonoBehaviour
                 Spawns[i] = SpawnParent.GetChild(i);
 
                 // Range 0..99 gives 61% trees (0..60), 19% bushes (61..79) and 20% grass (80..99).
-                int TextureCount = Random.Range(0, 100);
-                if (TextureCount <= 60)
+                int PropChance = Random.Range(0, 100);
+                if (PropChance <= 60)
                 {
                     int rand = Random.Range(0, PM.props[0].Trees.Length);
                     GameObject tmp = Instantiate(PM.props[0].Trees[rand], Spawns[i].position, Quaternion.identity);
-                    int i2 = Random.Range(0, 180);
+                    int angle = Random.Range(0, 180);
                     Quaternion q = new Quaternion();
-                    q.eulerAngles = new Vector3(0f, i2, 0f);
+                    q.eulerAngles = new Vector3(0f, angle, 0f);
                     tmp.transform.rotation = q;
                     tmp.transform.parent = Spawns[i];
-                    tmp.transform.parent = Spawns[i];
                 }
-                if (TextureCount > 60 && TextureCount < 80)
+                if (PropChance > 60 && PropChance < 80)
                 {
                     int rand = Random.Range(0, PM.props[0].bushs.Length);
                     GameObject tmp = Instantiate(PM.props[0].bushs[rand], Spawns[i].position, Quaternion.identity);
-                    int i2 = Random.Range(0, 180);
+                    int angle = Random.Range(0, 180);
                     Quaternion q = new Quaternion();
-                    q.eulerAngles = new Vector3(0f, i2, 0f);
+                    q.eulerAngles = new Vector3(0f, angle, 0f);
                     tmp.transform.rotation = q;
                     tmp.transform.parent = Spawns[i];
                 }
-                if (TextureCount > 79)
+                if (PropChance > 79)
                 {
                     int rand = Random.Range(0, PM.props[0].grass.Length);
                     GameObject tmp = Instantiate(PM.props[0].grass[rand], Spawns[i].position, Quaternion.identity);
-                    int i2 = Random.Range(0, 180);
+                    int angle = Random.Range(0, 180);
                     Quaternion q = new Quaternion();
-                    q.eulerAngles = new Vector3(0f, i2, 0f);
+                    q.eulerAngles = new Vector3(0f, angle, 0f);
                     tmp.transform.rotation = q;
                     tmp.transform.parent = Spawns[i];
                 }
@@ -75,35 +74,34 @@ public class CellProps : MonoBehaviour
                 Spawns[i] = SpawnParent.GetChild(i);
 
                 // Here the split is 66% trees (0..65), 19% bushes (66..84) and 15% grass (85..99).
-                int TextureCount = Random.Range(0, 100);
-                if (TextureCount <= 65)
+                int PropChance = Random.Range(0, 100);
+                if (PropChance <= 65)
                 {
                     int rand = Random.Range(0, PM.props[CNW.WorldType].Trees.Length);
                     GameObject tmp = Instantiate(PM.props[CNW.WorldType].Trees[rand], Spawns[i].position, Quaternion.identity);
-                    int i2 = Random.Range(0, 180);
+                    int angle = Random.Range(0, 180);
                     Quaternion q = new Quaternion();
-                    q.eulerAngles = new Vector3(0f, i2, 0f);
+                    q.eulerAngles = new Vector3(0f, angle, 0f);
                     tmp.transform.rotation = q;
                     tmp.transform.parent = Spawns[i];
-                    tmp.transform.parent = Spawns[i];
                 }
-                if (TextureCount >= 66 && TextureCount < 85)
+                if (PropChance >= 66 && PropChance < 85)
                 {
                     int rand = Random.Range(0, PM.props[CNW.WorldType].bushs.Length);
                     GameObject tmp = Instantiate(PM.props[CNW.WorldType].bushs[rand], Spawns[i].position, Quaternion.identity);
-                    int i2 = Random.Range(0, 180);
+                    int angle = Random.Range(0, 180);
                     Quaternion q = new Quaternion();
-                    q.eulerAngles = new Vector3(0f, i2, 0f);
+                    q.eulerAngles = new Vector3(0f, angle, 0f);
                     tmp.transform.rotation = q;
                     tmp.transform.parent = Spawns[i];
                 }
-                if (TextureCount > 84)
+                if (PropChance > 84)
                 {
                     int rand = Random.Range(0, PM.props[CNW.WorldType].grass.Length);
                     GameObject tmp = Instantiate(PM.props[CNW.WorldType].grass[rand], Spawns[i].position, Quaternion.identity);
-                    int i2 = Random.Range(0, 180);
+                    int angle = Random.Range(0, 180);
                     Quaternion q = new Quaternion();
-                    q.eulerAngles = new Vector3(0f, i2, 0f);
+                    q.eulerAngles = new Vector3(0f, angle, 0f);
                     tmp.transform.rotation = q;
                     tmp.transform.parent = Spawns[i];
                 }
