@@ -44,7 +44,7 @@ public class SoundMaster : MonoBehaviour
         sound.volume = SoundSlider.value;
         // UI volume sits 0.2 below effects volume once effects exceed 0.4. Below that it matches:
         // 0.7 gives 0.5, and 0.3 gives 0.3.
-        UI.volume = (sound.volume - 0.2f) > 0.2f ? UI.volume = (sound.volume - 0.2f) : UI.volume = sound.volume;
+        UI.volume = (sound.volume - 0.2f) > 0.2f ? (sound.volume - 0.2f) : sound.volume;
         PlayerPrefs.SetFloat("Sound", sound.volume);
     }
 
