@@ -134,8 +134,7 @@ public class CreateNewWorld : MonoBehaviour
     {
         // Waits so the child lookups in Start have finished before spawning.
         yield return new WaitForSeconds(0.1f);
-        int CellSpawnInt = CellSpawns.Length;
-        for (int i = 0; i < CellSpawnInt; i++)
+        for (int i = 0; i < CellSpawns.Length; i++)
         {
             int rand = Random.Range(0, CNW.WorldTypes[0].Cells.Length);
             GameObject tmp = Instantiate(CNW.WorldTypes[0].Cells[rand], CellSpawns[i].position, Quaternion.identity);
@@ -157,8 +156,7 @@ public class CreateNewWorld : MonoBehaviour
         CNWN.IsGameObj = true;
         // Gives the new block's Start a second to fill its CellSpawns before that array is read.
         yield return new WaitForSeconds(1);
-        int CellSpawnInt = CNWN.CellSpawns.Length;
-        for (int i = 0; i < CellSpawnInt; i++)
+        for (int i = 0; i < CNWN.CellSpawns.Length; i++)
         {
             int rand = Random.Range(0, CNW.WorldTypes[WorldType].Cells.Length);
             GameObject tmp1 = Instantiate(CNW.WorldTypes[WorldType].Cells[rand], CNWN.CellSpawns[i].position, Quaternion.identity);
